@@ -296,7 +296,7 @@ namespace LiDARAspect
             }
 
             AspectPoint.DataTable.Columns.Add(new DataColumn("Aspect", typeof(Double)));
-            for (int i = 0; i < Nodes.Length - 2; i++)
+            for (int i = 0; i < Nodes.Length; i++)
             {
                 if (Nodes[i].DownNode != null)
                 {
@@ -318,8 +318,8 @@ namespace LiDARAspect
             map1.Layers.Add(player);
         }
         /// <summary>
-        /// This mirrors ProcessSlope, but compares against Aspect() rather than Slope() and appends
-        /// the finished nodes to AspectPoint.
+        /// This mirrors ProcessSlope, comparing against Slope() too, and appends the finished nodes
+        /// to AspectPoint.
         /// </summary>
         private void ProcessAspect(Node CurrentNode, int K)
         {
@@ -338,8 +338,8 @@ namespace LiDARAspect
                 tempid = (Node)Neighbours[i];
                 if (tempid.Z > CurrentNode.Z)
                 {
-                    // The value returned by Aspect() is compared against GetSlope() below.
-                    var maxSlope = tempid.Aspect();
+                    // The value returned by Slope() is compared against GetSlope() below.
+                    var maxSlope = tempid.Slope();
                     hjlslope = tempid.GetSlope(CurrentNode);
                     if (hjlslope > maxSlope)
                     {
@@ -380,7 +380,7 @@ namespace LiDARAspect
             LASPoint.DataTable.Columns.Add(new DataColumn("Slope", typeof(Double)));
             LASPoint.DataTable.Columns.Add(new DataColumn("Aspect", typeof(Double)));
 
-            for (uint i = 0; i < nNum - 1; i++)
+            for (uint i = 0; i < nNum; i++)
             {
                 Point ptData = new Point();
                 Nodes[i] = new Node();
@@ -435,8 +435,7 @@ namespace LiDARAspect
             AspectPoint.DataTable.Columns.Add(new DataColumn("Aspect", typeof(Double)));
             AspectPoint.DataTable.Columns.Add(new DataColumn("Slope", typeof(Double)));
 
-            // The last two nodes are not written out.
-            for (int i = 0; i < Nodes.Length - 2; i++)
+            for (int i = 0; i < Nodes.Length; i++)
             {
                 if (Nodes[i].DownNode != null)
                 {
