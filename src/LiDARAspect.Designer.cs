@@ -118,8 +118,8 @@ namespace LiDARAspect
             this.toolStripStatusLabel1});
             this.spatialStatusStrip1.Location = new System.Drawing.Point(0, 551);
             this.spatialStatusStrip1.Name = "spatialStatusStrip1";
-            this.spatialStatusStrip1.ProgressBar = null;
-            this.spatialStatusStrip1.ProgressLabel = this.tssCoordinateLabel;
+            this.spatialStatusStrip1.ProgressBar = this.toolStripProgressBar1;
+            this.spatialStatusStrip1.ProgressLabel = this.toolStripStatusLabel1;
             this.spatialStatusStrip1.Size = new System.Drawing.Size(898, 22);
             this.spatialStatusStrip1.TabIndex = 1;
             this.spatialStatusStrip1.Text = "spatialStatusStrip1";

@@ -82,6 +82,9 @@ namespace LiDARAspect
 
             //处理随机数
             var rd = new Random();
+            randonList.Clear();
+            _tree = new KdTree(2);
+            SyntheticPoints = new FeatureSet(FeatureType.Point);
             var al = new ArrayList(nNodes);
             for (var i = 0; i < nNodes; i++)
             {
@@ -100,12 +103,11 @@ namespace LiDARAspect
             NCols = (int)GridFile.Minimum;
 
             //初始化节点                        
-            nNodes = nNodes + OutLet.Features.Count;
-            Nodes = new Node[nNodes];
+            Nodes = new Node[nNodes + OutLet.Features.Count];
             RcIndex rcI = new RcIndex();
             double[] pts = new double[2];
 
-            for (int i = 0; i < nNodes; i++)
+            for (int i = 0; i < Nodes.Length; i++)
             {
                 Nodes[i] = new Node();
                 if (i < OutLet.Features.Count)
@@ -118,9 +120,9 @@ namespace LiDARAspect
                     // The offset i - OutLet.Features.Count + 1 makes the first non-outlet node use
                     // randonList[0].
                     Nodes[i].X = RandBetween(GridFile.Xllcenter, GridFile.Xllcenter + GridFile.NumColumns * GridFile.CellWidth, i - OutLet.Features.Count + 1);
-                    // Y steps evenly with the index. With a height of 1000 and nNodes of 100000,
+                    // Y steps evenly with the index. With a height of 1000 and 100000 nodes in all,
                     // each node sits 0.01 above the previous one.
-                    Nodes[i].Y = GridFile.Yllcenter + GridFile.Extent.Height / nNodes * i;
+                    Nodes[i].Y = GridFile.Yllcenter + GridFile.Extent.Height / Nodes.Length * i;
 
                 }
                 pts[0] = (double)Nodes[i].X;
@@ -163,6 +165,8 @@ namespace LiDARAspect
             OpenFileDialog dialog = new OpenFileDialog { Filter = @"SHP|*.shp" };
             if (dialog.ShowDialog() != DialogResult.OK) return;
             LiDARFeatureSet.Open(dialog.FileName);
+            _tree = new KdTree(2);
+            SyntheticPoints = new FeatureSet(FeatureType.Point);
             nNodes = LiDARFeatureSet.Features.Count;
             nNodes = nNodes + OutLet.Features.Count;
             //初始化节点
@@ -231,7 +235,7 @@ namespace LiDARAspect
 
             // The returned array replaces the one allocated on the line above.
             Neighbours = _tree.Nearest(pts, K);
-            for (var i = 0; i < (int)K; i++)
+            for (var i = 0; i < Neighbours.Length; i++)
             {
                 var tempid = new Node();
                 tempid = (Node)Neighbours[i];
@@ -261,6 +265,7 @@ namespace LiDARAspect
         {
             // The walk starts from Nodes[0], which is the first outlet whenever outlets were
             // loaded.
+            NetLine = new FeatureSet(FeatureType.Line);
             ProcessSlope(Nodes[0], 5000);
             var P = new Point();
             for (var i = 0; i < Nodes.Length; i++)
@@ -289,6 +294,7 @@ namespace LiDARAspect
             // One broad pass with 80 neighbours runs from Nodes[1], then a narrower pass with 8
             // runs from each outlet. Visited flags carry over between passes, so later passes only
             // recurse into nodes the earlier ones left untouched.
+            AspectPoint = new FeatureSet(FeatureType.Point);
             ProcessAspect(Nodes[1], 80);
             for (var j = 0; j < OutLet.Features.Count; j++)
             {
@@ -332,7 +338,7 @@ namespace LiDARAspect
             pts[1] = (double)CurrentNode.Y; object[] Neighbours = new object[K];
 
             Neighbours = _tree.Nearest(pts, K);
-            for (var i = 0; i < (int)K; i++)
+            for (var i = 0; i < Neighbours.Length; i++)
             {
                 Node tempid = new Node();
                 tempid = (Node)Neighbours[i];
@@ -368,6 +374,9 @@ namespace LiDARAspect
             LASReader lasReader = new LASReader(path);
             int nNum = (int)lasReader.header.NumberOfPointRecords;
             Nodes = new Node[nNum];
+            _tree = new KdTree(2);
+            LASPoint = new FeatureSet(FeatureType.Point);
+            AspectPoint = new FeatureSet(FeatureType.Point);
 
             // The columns must exist before AddFeature so that each new feature's DataRow carries
             // them.
@@ -452,12 +461,13 @@ namespace LiDARAspect
                 }
                 else
                 {
-                    Point ptAspect = new Point();
+                    Point ptAspect = new Point(Nodes[i].X, Nodes[i].Y, Nodes[i].Z);
 
                     IFeature i3 = AspectPoint.AddFeature(ptAspect);
                     i3.DataRow.BeginEdit();
                     i3.DataRow["Aspect"] = 0;
                     i3.DataRow["Slope"] = 0;
+                    i3.DataRow.EndEdit();
                 }
             }
 

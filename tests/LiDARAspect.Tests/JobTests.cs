@@ -61,10 +61,14 @@ namespace LiDARAspect.Tests
         public void CreatSyntheticPointsSpreadsNodesOverTheGridWithItsZ()
         {
             Input.Click(form, "Load DEM", Input.Grid(folder));
+            Input.Click(form, "Add Outlet", Input.Points(folder, "outlet", new[] { new double[] { 1195, 2050, 0 } }));
             form.nNodes = 400;
             Input.Click(form, "Creat Synthetic Points");
-            Assert.Equal(400, form.Nodes.Length);
+            Input.Click(form, "Creat Synthetic Points");
+            Assert.Equal(401, form.Nodes.Length);
+            Assert.Equal(401, form.SyntheticPoints.Features.Count);
             Assert.All(form.Nodes, n => Assert.True(n.X >= 1005 && n.X < 1205 && n.Y >= 2005 && n.Y < 2105));
+            Assert.True(form.Nodes.Skip(1).Max(n => n.X) > 1150);
             foreach (Node node in form.Nodes.Where(n => n.X < 1200 && n.Y < 2100))
             {
                 RcIndex cell = form.GridFile.Bounds.ProjToCell(new DotSpatial.Topology.Coordinate(node.X, node.Y));
@@ -75,7 +79,7 @@ namespace LiDARAspect.Tests
         [Fact]
         public void SlopeDelineationDrawsLinesDownhill()
         {
-            Input.Click(form, "Add LiDAR Shp", Input.Points(folder, "outlet", new[] { new double[] { 1072, 2035, 0 } }), Input.Points(folder, "lidar", Input.Plane(71)));
+            Input.Click(form, "Add LiDAR Shp", Input.Points(folder, "outlet", new[] { new double[] { 1072, 2035, 0 } }), Input.Points(folder, "lidar", Input.Plane(20)));
             Input.Click(form, "Slope Delineation");
             Assert.Equal("Stream Network", Map.Layers.Last().Name);
             Assert.NotEmpty(form.NetLine.Features);
@@ -86,6 +90,7 @@ namespace LiDARAspect.Tests
         public void AspectShowGivesTheDownhillBearing()
         {
             Input.Click(form, "Add LiDAR Shp", Input.Points(folder, "outlet", new[] { new double[] { 1012, 2005, 0 } }), Input.Points(folder, "lidar", Input.Plane(12)));
+            Input.Click(form, "Aspect Show");
             Input.Click(form, "Aspect Show");
             var aspects = form.AspectPoint.DataTable.Rows.Cast<DataRow>().Where(r => r["Aspect"] != System.DBNull.Value).Select(r => (double)r["Aspect"]).ToList();
             Assert.Equal(90, Input.Median(aspects), 6);
@@ -112,8 +117,14 @@ namespace LiDARAspect.Tests
             aspect.Open(las + "Aspect.shp");
             var written = aspect.DataTable.Rows.Cast<DataRow>().Where(r => r["Aspect"] != System.DBNull.Value).ToList();
             Assert.Equal(100, written.Count);
+            Assert.All(aspect.Features, f => Assert.True(f.Coordinates[0].X >= 1000));
             Assert.Equal(90, Input.Median(written.Where(r => (double)r["Slope"] > 0).Select(r => (double)r["Aspect"])), 6);
             Assert.Equal(2, Map.Layers.Count);
+
+            string second = Input.Las(Input.Folder(), 1, Input.Plane(12));
+            Input.Click(form, "Load LiDAR Point", second);
+            points.Open(second + ".shp");
+            Assert.Equal(144, points.Features.Count);
         }
     }
 }
