@@ -20,7 +20,7 @@ namespace LiDARAspect
         private SpatialToolStrip spatialToolStrip1;
         private Map map1;
         private Legend legend1;
-        public Raster GridFile = new Raster();
+        public Raster GridFile;
         public FeatureSet OutLet = new FeatureSet();
         public FeatureSet SyntheticPoints = new FeatureSet(FeatureType.Point);
         public FeatureSet SlopePoint = new FeatureSet(FeatureType.Point);

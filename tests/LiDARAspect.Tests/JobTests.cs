@@ -60,6 +60,8 @@ namespace LiDARAspect.Tests
         [Fact]
         public void CreatSyntheticPointsSpreadsNodesOverTheGridWithItsZ()
         {
+            Input.Click(form, "Creat Synthetic Points");
+            Assert.Null(form.Nodes);
             Input.Click(form, "Load DEM", Input.Grid(folder));
             Input.Click(form, "Add Outlet", Input.Points(folder, "outlet", new[] { new double[] { 1195, 2050, 0 } }));
             form.nNodes = 400;
