@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using System.Linq;
 using DotSpatial.Controls;
 using DotSpatial.Topology;
 using DotSpatial.Data;
@@ -98,13 +97,8 @@ namespace LiDARAspect
                 randonList.Add(al[index]);
                 al.RemoveAt(index);
             }
-            int NRows, NCols;
-            NRows = (int)GridFile.Maximum;
-            NCols = (int)GridFile.Minimum;
-
             //初始化节点                        
             Nodes = new Node[nNodes + OutLet.Features.Count];
-            RcIndex rcI = new RcIndex();
             double[] pts = new double[2];
 
             for (int i = 0; i < Nodes.Length; i++)
@@ -113,7 +107,7 @@ namespace LiDARAspect
                 if (i < OutLet.Features.Count)
                 {
                     Nodes[i].X = OutLet.Features[i].Coordinates[0].X;
-                    Nodes[i].Y = OutLet.Features.ElementAt(i).Coordinates[0].Y;
+                    Nodes[i].Y = OutLet.Features[i].Coordinates[0].Y;
                 }
                 else
                 {
@@ -125,8 +119,8 @@ namespace LiDARAspect
                     Nodes[i].Y = GridFile.Yllcenter + GridFile.Extent.Height / Nodes.Length * i;
 
                 }
-                pts[0] = (double)Nodes[i].X;
-                pts[1] = (double)Nodes[i].Y;
+                pts[0] = Nodes[i].X;
+                pts[1] = Nodes[i].Y;
                 Coordinate c = new Coordinate(pts[0], pts[1]);
                 Point p = new Point(c);
                 // The tree stores the Node itself as its value, which is why Nearest results are
@@ -135,10 +129,10 @@ namespace LiDARAspect
 
                 p.X = Nodes[i].X;
                 p.Y = Nodes[i].Y;
-                var temp = SyntheticPoints.AddFeature(p);
+                SyntheticPoints.AddFeature(p);
                 // A point can project to a cell outside the grid. In that case the catch copies Z
                 // from the previous node, or uses 0 for the first node.
-                rcI = GridFile.Bounds.ProjToCell(c);
+                var rcI = GridFile.Bounds.ProjToCell(c);
                 try
                 {
                     Nodes[i].Z = GridFile.Value[rcI.Row, rcI.Column];
@@ -178,7 +172,7 @@ namespace LiDARAspect
                 if (i < OutLet.Features.Count)
                 {
                     Nodes[i].X = OutLet.Features[i].Coordinates[0].X;
-                    Nodes[i].Y = OutLet.Features.ElementAt(i).Coordinates[0].Y;
+                    Nodes[i].Y = OutLet.Features[i].Coordinates[0].Y;
                 }
                 else
                 {
@@ -186,8 +180,8 @@ namespace LiDARAspect
                     Nodes[i].Y = LiDARFeatureSet.Features[i - OutLet.Features.Count].Coordinates[0].Y;
                     Nodes[i].Z = LiDARFeatureSet.Features[i - OutLet.Features.Count].Coordinates[0].Z;
                 }
-                pts[0] = (double)Nodes[i].X;
-                pts[1] = (double)Nodes[i].Y;
+                pts[0] = Nodes[i].X;
+                pts[1] = Nodes[i].Y;
                 var c = new Coordinate(pts[0], pts[1]);
                 var p = new Point(c);
                 // Only the first node at a given XY enters the tree. Later duplicates still go
@@ -199,7 +193,7 @@ namespace LiDARAspect
                 p.X = Nodes[i].X;
                 p.Y = Nodes[i].Y;
                 p.Z = Nodes[i].Z;
-                var temp = SyntheticPoints.AddFeature(p);//加载为矢量数据
+                SyntheticPoints.AddFeature(p);//加载为矢量数据
             }
             SyntheticPoints.Projection = map1.Projection;
             var layer = new MapPointLayer(SyntheticPoints) { Name = "SyntheticPoints" };
@@ -211,7 +205,7 @@ namespace LiDARAspect
             // randonList holds each of 0..n-1 exactly once, so a lies in [0, 1). i is 1-based
             // here, so i - 1 indexes the list. With 100000 entries, an entry of 25000 gives a =
             // 0.25, and the result is Low plus a quarter of (High - Low).
-            var a = Convert.ToDouble(randonList[i - 1].ToString()) / randonList.Count;
+            var a = Convert.ToDouble(randonList[i - 1]) / randonList.Count;
             return (High - Low) * a + Low;
         }
 
@@ -225,31 +219,25 @@ namespace LiDARAspect
         private void ProcessSlope(Node CurrentNode, int K)
         {
             //递归
-            var temparray = new double[nNodes - 1];
-            var temparrayid = new int[nNodes - 1];
             double hjlslope;
             double[] pts = new double[2];
-            pts[0] = (double)CurrentNode.X;
-            pts[1] = (double)CurrentNode.Y;
-            object[] Neighbours = new object[K];
-
-            // The returned array replaces the one allocated on the line above.
-            Neighbours = _tree.Nearest(pts, K);
+            pts[0] = CurrentNode.X;
+            pts[1] = CurrentNode.Y;
+            object[] Neighbours = _tree.Nearest(pts, K);
             for (var i = 0; i < Neighbours.Length; i++)
             {
-                var tempid = new Node();
-                tempid = (Node)Neighbours[i];
+                var neighbour = (Node)Neighbours[i];
                 // Only strictly higher neighbours are linked, so a neighbour with equal Z never
                 // points down to this node.
-                if (tempid.Z > CurrentNode.Z)
+                if (neighbour.Z > CurrentNode.Z)
                 {
-                    var maxSlope = tempid.Slope();
-                    hjlslope = tempid.GetSlope(CurrentNode);
+                    var maxSlope = neighbour.Slope();
+                    hjlslope = neighbour.GetSlope(CurrentNode);
                     if (hjlslope > maxSlope)
                     {
-                        tempid.DownNode = CurrentNode;
+                        neighbour.DownNode = CurrentNode;
                     }
-                    if (tempid.Visited == false) ProcessSlope(tempid, K);
+                    if (neighbour.Visited == false) ProcessSlope(neighbour, K);
                 }
             }
 
@@ -259,7 +247,7 @@ namespace LiDARAspect
             p.Y = CurrentNode.Y;
             p.Z = CurrentNode.Z;
 
-            var temp = SlopePoint.AddFeature(p);
+            SlopePoint.AddFeature(p);
         }
         private void slopeDelineationToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -267,7 +255,6 @@ namespace LiDARAspect
             // loaded.
             NetLine = new FeatureSet(FeatureType.Line);
             ProcessSlope(Nodes[0], 5000);
-            var P = new Point();
             for (var i = 0; i < Nodes.Length; i++)
             {
                 // One two-vertex line is drawn from each node to its DownNode. Nodes with no
@@ -275,13 +262,10 @@ namespace LiDARAspect
                 if (Nodes[i].DownNode != null)
                 {
                     var vertice = new Point[2];
-                    P.X = Nodes[i].X;
-                    P.Y = Nodes[i].Y;
-                    P.Z = Nodes[i].Z;
                     vertice[0] = new Point(Nodes[i].X, Nodes[i].Y, Nodes[i].Z);
                     vertice[1] = new Point(Nodes[i].DownNode.X, Nodes[i].DownNode.Y, Nodes[i].DownNode.Z);
                     var l = new LineString(vertice);
-                    var temp = NetLine.AddFeature(l);
+                    NetLine.AddFeature(l);
                 }
             }
             NetLine.Projection = map1.Projection;
@@ -330,28 +314,24 @@ namespace LiDARAspect
         private void ProcessAspect(Node CurrentNode, int K)
         {
             //递归
-            var temparray = new double[nNodes - 1];
-            var temparrayid = new int[nNodes - 1];
             double hjlslope;
             double[] pts = new double[2];
-            pts[0] = (double)CurrentNode.X;
-            pts[1] = (double)CurrentNode.Y; object[] Neighbours = new object[K];
-
-            Neighbours = _tree.Nearest(pts, K);
+            pts[0] = CurrentNode.X;
+            pts[1] = CurrentNode.Y;
+            object[] Neighbours = _tree.Nearest(pts, K);
             for (var i = 0; i < Neighbours.Length; i++)
             {
-                Node tempid = new Node();
-                tempid = (Node)Neighbours[i];
-                if (tempid.Z > CurrentNode.Z)
+                var neighbour = (Node)Neighbours[i];
+                if (neighbour.Z > CurrentNode.Z)
                 {
                     // The value returned by Slope() is compared against GetSlope() below.
-                    var maxSlope = tempid.Slope();
-                    hjlslope = tempid.GetSlope(CurrentNode);
+                    var maxSlope = neighbour.Slope();
+                    hjlslope = neighbour.GetSlope(CurrentNode);
                     if (hjlslope > maxSlope)
                     {
-                        tempid.DownNode = CurrentNode;
+                        neighbour.DownNode = CurrentNode;
                     }
-                    if (tempid.Visited == false) ProcessAspect(tempid, K);
+                    if (neighbour.Visited == false) ProcessAspect(neighbour, K);
                 }
             }
 
@@ -361,7 +341,7 @@ namespace LiDARAspect
             p.Y = CurrentNode.Y;
             p.Z = CurrentNode.Z;
 
-            IFeature temp = AspectPoint.AddFeature(p);
+            AspectPoint.AddFeature(p);
         }
 
         //LiDAR Point
@@ -411,8 +391,8 @@ namespace LiDARAspect
 
                 double[] pts = new double[2];
 
-                pts[0] = (double)Nodes[i].X;
-                pts[1] = (double)Nodes[i].Y;
+                pts[0] = Nodes[i].X;
+                pts[1] = Nodes[i].Y;
                 // The tree insert can throw, for example on a repeated XY. The exception is
                 // swallowed, so that point stays in Nodes and on the layer but cannot be found by
                 // Nearest.
@@ -425,7 +405,6 @@ namespace LiDARAspect
                 }
             }
 
-            string strDepPath = Application.StartupPath;
             // Outputs are named by appending to the full LAS path, so "a.las" becomes "a.las.shp"
             // and "a.lasAspect.shp".
             string datapath = path + ".shp";

@@ -46,7 +46,6 @@ namespace LiDARAspect
         {
             double a = X - DownNode.X;
             double b = Y - DownNode.Y;
-            double c = Z - DownNode.Z;
 
             double flat_distance = Math.Sqrt(a * a + b * b);
 
