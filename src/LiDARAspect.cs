@@ -29,7 +29,7 @@ namespace LiDARAspect
         public int nNodes = 100000;
         public int numofshape;
         public Node[] Nodes;
-        public ArrayList randonList = new ArrayList();
+        public ArrayList randomList = new ArrayList();
 
         public LiDARAspect()
         {
@@ -81,7 +81,7 @@ namespace LiDARAspect
 
             //处理随机数
             var rd = new Random();
-            randonList.Clear();
+            randomList.Clear();
             _tree = new KdTree(2);
             SyntheticPoints = new FeatureSet(FeatureType.Point);
             var al = new ArrayList(nNodes);
@@ -89,12 +89,12 @@ namespace LiDARAspect
             {
                 al.Add(i);
             }
-            // This draws without replacement from al, so randonList ends up as a shuffled
+            // This draws without replacement from al, so randomList ends up as a shuffled
             // permutation of 0..nNodes-1 with no repeats.
             for (var i = 0; i < nNodes; i++)
             {
                 int index = rd.Next(0, al.Count);
-                randonList.Add(al[index]);
+                randomList.Add(al[index]);
                 al.RemoveAt(index);
             }
             //初始化节点                        
@@ -112,7 +112,7 @@ namespace LiDARAspect
                 else
                 {
                     // The offset i - OutLet.Features.Count + 1 makes the first non-outlet node use
-                    // randonList[0].
+                    // randomList[0].
                     Nodes[i].X = RandBetween(GridFile.Xllcenter, GridFile.Xllcenter + GridFile.NumColumns * GridFile.CellWidth, i - OutLet.Features.Count + 1);
                     // Y steps evenly with the index. With a height of 1000 and 100000 nodes in all,
                     // each node sits 0.01 above the previous one.
@@ -202,10 +202,10 @@ namespace LiDARAspect
 
         private double RandBetween(double Low, double High, int i)
         {
-            // randonList holds each of 0..n-1 exactly once, so a lies in [0, 1). i is 1-based
+            // randomList holds each of 0..n-1 exactly once, so a lies in [0, 1). i is 1-based
             // here, so i - 1 indexes the list. With 100000 entries, an entry of 25000 gives a =
             // 0.25, and the result is Low plus a quarter of (High - Low).
-            var a = Convert.ToDouble(randonList[i - 1]) / randonList.Count;
+            var a = Convert.ToDouble(randomList[i - 1]) / randomList.Count;
             return (High - Low) * a + Low;
         }
 
@@ -295,17 +295,17 @@ namespace LiDARAspect
                     ptAspect.Y = Nodes[i].Y;
                     ptAspect.Z = Nodes[i].Z;
 
-                    var i3 = AspectPoint.AddFeature(ptAspect);
-                    i3.DataRow.BeginEdit();
-                    i3.DataRow["Aspect"] = Nodes[i].GetAspect(Nodes[i].DownNode);
-                    i3.DataRow.EndEdit();
+                    var aspectFeature = AspectPoint.AddFeature(ptAspect);
+                    aspectFeature.DataRow.BeginEdit();
+                    aspectFeature.DataRow["Aspect"] = Nodes[i].GetAspect(Nodes[i].DownNode);
+                    aspectFeature.DataRow.EndEdit();
 
                 }
             }
 
-            var player = new MapPointLayer(AspectPoint);
+            var layer = new MapPointLayer(AspectPoint);
             AspectPoint.Projection = map1.Projection;
-            map1.Layers.Add(player);
+            map1.Layers.Add(layer);
         }
         /// <summary>
         /// This mirrors ProcessSlope, comparing against Slope() too, and appends the finished nodes
@@ -376,18 +376,15 @@ namespace LiDARAspect
                 Nodes[i].X = ptData.X = lasReader.GetPointN(i).GetX();
                 Nodes[i].Y = ptData.Y = lasReader.GetPointN(i).GetY();
                 Nodes[i].Z = ptData.Z = lasReader.GetPointN(i).GetZ();
-                IFeature i2 = LASPoint.AddFeature(ptData);
+                IFeature pointFeature = LASPoint.AddFeature(ptData);
 
-                // The row is written under "ID" while the column was added as "Id". DataTable
-                // column lookup falls back to a case-insensitive match, so both names reach the
-                // same column.
-                i2.DataRow["ID"] = i.ToString();
-                i2.DataRow["X"] = ptData.X;
-                i2.DataRow["Y"] = ptData.Y;
-                i2.DataRow["Z"] = ptData.Z;
-                i2.DataRow["GPSTime"] = lasReader.GetPointN(i).GetGPSTime();
-                i2.DataRow["ScanAngle"] = lasReader.GetPointN(i).GetScanAngle();
-                i2.DataRow.EndEdit();
+                pointFeature.DataRow["Id"] = i.ToString();
+                pointFeature.DataRow["X"] = ptData.X;
+                pointFeature.DataRow["Y"] = ptData.Y;
+                pointFeature.DataRow["Z"] = ptData.Z;
+                pointFeature.DataRow["GPSTime"] = lasReader.GetPointN(i).GetGPSTime();
+                pointFeature.DataRow["ScanAngle"] = lasReader.GetPointN(i).GetScanAngle();
+                pointFeature.DataRow.EndEdit();
 
                 double[] pts = new double[2];
 
@@ -432,21 +429,21 @@ namespace LiDARAspect
                     ptAspect.Y = Nodes[i].Y;
                     ptAspect.Z = Nodes[i].Z;
 
-                    IFeature i3 = AspectPoint.AddFeature(ptAspect);
-                    i3.DataRow.BeginEdit();
-                    i3.DataRow["Aspect"] = Nodes[i].GetAspect(Nodes[i].DownNode);
-                    i3.DataRow["Slope"] = Nodes[i].GetSlope(Nodes[i].DownNode);
-                    i3.DataRow.EndEdit();
+                    IFeature aspectFeature = AspectPoint.AddFeature(ptAspect);
+                    aspectFeature.DataRow.BeginEdit();
+                    aspectFeature.DataRow["Aspect"] = Nodes[i].GetAspect(Nodes[i].DownNode);
+                    aspectFeature.DataRow["Slope"] = Nodes[i].GetSlope(Nodes[i].DownNode);
+                    aspectFeature.DataRow.EndEdit();
                 }
                 else
                 {
                     Point ptAspect = new Point(Nodes[i].X, Nodes[i].Y, Nodes[i].Z);
 
-                    IFeature i3 = AspectPoint.AddFeature(ptAspect);
-                    i3.DataRow.BeginEdit();
-                    i3.DataRow["Aspect"] = 0;
-                    i3.DataRow["Slope"] = 0;
-                    i3.DataRow.EndEdit();
+                    IFeature aspectFeature = AspectPoint.AddFeature(ptAspect);
+                    aspectFeature.DataRow.BeginEdit();
+                    aspectFeature.DataRow["Aspect"] = 0;
+                    aspectFeature.DataRow["Slope"] = 0;
+                    aspectFeature.DataRow.EndEdit();
                 }
             }
 
